@@ -75,6 +75,7 @@ namespace Tests
             Assert.False(result.Result);
             Assert.Equal("Communication timeout.", result.Message);
 
+            m_peer.DiscardInBuffer();
             Task peer = Task.Run(() =>
             {
                 Assert.Equal(new byte[] { 0xAA, 0x01, 0, 0, 0x01 }, Receive(5));

@@ -79,6 +79,7 @@ namespace Tests
         public static readonly string Root = FindRoot();
         public readonly string Image = Path.GetTempFileName();
         public string Port;
+        private static int s_nextPort = 40;
         private Process m_process;
 
         public Radio()
@@ -98,14 +99,17 @@ namespace Tests
 
         public void Start()
         {
-            ProcessStartInfo info = new ProcessStartInfo("python3", "-u stubs/radio.py --id " + ChipId + " --code " + Code + " --image " + Image)
+            // A new port name each time, as a radio plugged in anew, so that CPS does not keep
+            // the port of a radio that is gone.
+            Port = "/dev/ttyUSB" + s_nextPort++;
+            ProcessStartInfo info = new ProcessStartInfo("python3", "-u stubs/radio.py --id " + ChipId + " --code " + Code + " --image " + Image + " --port " + Port)
             {
                 WorkingDirectory = Root,
                 UseShellExecute = false,
                 RedirectStandardOutput = true,
             };
             m_process = Process.Start(info);
-            Port = m_process.StandardOutput.ReadLine().Split(' ')[2];
+            m_process.StandardOutput.ReadLine();
             new System.Threading.Thread(() => m_process.StandardOutput.ReadToEnd()) { IsBackground = true }.Start();
         }
 

@@ -42,6 +42,17 @@ namespace Tests
             return Ui.Run(() => Ui.Get<Button>(form, button).PerformClick(), Ui.Get<FileDialog>(form, "opendlg"), file);
         }
 
+        /// <summary>
+        /// Saves a firmware path as Browse does; the start's port scan runs only when there is one.
+        /// </summary>
+        private static void SaveFirmware(byte[] image)
+        {
+            string firmware = Path.Combine(Dir, "write.bin");
+            File.WriteAllBytes(firmware, image);
+            IniHelper.FilePath = Path.Combine(Dir, "config.ini");
+            IniHelper.WriteIniKey("Path", "FilePath", firmware);
+        }
+
         private UpgradeSimplefrm StartOnRadio()
         {
             new ZENTANIX.Pol.WebManagement().SaveCOM(m_radio.Port);
@@ -75,6 +86,7 @@ namespace Tests
         [Fact]
         public void SearchListsTheRadioPortAndTheChoiceComesBack()
         {
+            SaveFirmware(new byte[1]);
             new ZENTANIX.Pol.WebManagement().SaveCOM("");
             using (UpgradeSimplefrm form = Start())
             {
@@ -107,10 +119,7 @@ namespace Tests
         {
             byte[] image = new byte[3000];
             new Random(7).NextBytes(image);
-            string firmware = Path.Combine(Dir, "write.bin");
-            File.WriteAllBytes(firmware, image);
-            IniHelper.FilePath = Path.Combine(Dir, "config.ini");
-            IniHelper.WriteIniKey("Path", "FilePath", firmware);
+            SaveFirmware(image);
             using (UpgradeSimplefrm form = StartOnRadio())
             {
                 Assert.Equal(new[] { "Write flash successfully." }, Click(form, "btnWrite"));
@@ -149,10 +158,7 @@ namespace Tests
         [Fact]
         public void WithTheRadioStoppedReadIdAndWriteFail()
         {
-            string firmware = Path.Combine(Dir, "write.bin");
-            File.WriteAllBytes(firmware, new byte[100]);
-            IniHelper.FilePath = Path.Combine(Dir, "config.ini");
-            IniHelper.WriteIniKey("Path", "FilePath", firmware);
+            SaveFirmware(new byte[100]);
             using (UpgradeSimplefrm form = StartOnRadio())
             {
                 Assert.Empty(Click(form, "btnReadID"));
