@@ -192,6 +192,7 @@ namespace Tests
         {
             using (MainFrm main = Start(new SNetwork { sPttBackTime = 2, sOperator = 1 }))
             {
+                Open(main).Close();
                 WfmNetWork window = Open(main);
                 Get<ComboBox>(window, "comboBox_s1Local").SelectedIndex = 5;
                 SNetwork network = MainFrm.Curr_Network;

@@ -580,12 +580,13 @@ namespace ZENTANIX
         }
 
         /// <summary>
-        /// Unsubscribes from the view manager, since its instance is shared and would otherwise
-        /// keep this form alive and keep calling it after disposal.
+        /// Unsubscribes from the view manager and the language manager, since their instances are
+        /// shared and would otherwise keep this form alive and keep calling it after disposal.
         /// </summary>
         protected override void Dispose(bool disposing)
         {
             JCommon.ViewMng.GetInstance().ViewElementChanged -= new EventHandler<ViewElementChangedEventArgs>(WfmNetWork_ViewElementChanged);
+            Glob.m_LangMnt.ViewElementChanged -= new EventHandler<JCommon.ViewElementChangedEventArgs>(m_LangMnt_ViewElementChanged);
             MainFrm.ReleaseObj(this.Name);
 
             if (disposing && (components != null))
