@@ -98,6 +98,11 @@ namespace Tests
             }
         }
 
+        private static string[] Shown(WfmNetWork window)
+        {
+            return new[] { Get<ComboBox>(window, "comboBox_NetWork").Text, Get<ComboBox>(window, "comboBox_s1Local").Text, Get<TextBox>(window, "textBox_s1UrlSet").Text };
+        }
+
         [Fact]
         public void TheNetworkTypeSwapsTheRegionListAndTheRegionFillsTheServer()
         {
@@ -124,15 +129,22 @@ namespace Tests
         [Fact]
         public void WriteStepsTheAccountAndReadBringsTheNetworkBack()
         {
-            SNetwork written = new SNetwork { sAccount = "abc099", sAccountAdd = 1, sPassword = "pw", sApnAccount = "apn", sApnUserName = "user", sApnPassword = "apnpw", sUrlSet = "http://u/", sCountry = 3, sApnUrlEnable = 1, sPttBackTime = 2, sTtsVolume = 3, sSoundQuality = 1, sTimeAdjustment = 1, sOperator = 2, sNetworkSel = 3, sTxTone = 1, sOfflineTone = 1, sTelephoneFun = 1, sManufacturerId1 = "m1", sManufacturerId2 = "m2" };
+            SNetwork written = new SNetwork { sAccount = "abc099", sAccountAdd = 1, sPassword = "pw", sApnAccount = "apn", sApnUserName = "user", sApnPassword = "apnpw", sUrlSet = "http://u/", sCountry = 0, sPlatForm = 3, sApnUrlEnable = 1, sPttBackTime = 2, sTtsVolume = 3, sSoundQuality = 1, sTimeAdjustment = 1, sOperator = 2, sNetworkSel = 3, sTxTone = 1, sOfflineTone = 1, sTelephoneFun = 1, sManufacturerId1 = "m1", sManufacturerId2 = "m2" };
             using (MainFrm main = Start(written))
             {
                 WfmNetWork window = Open(main);
                 Assert.Equal(new[] { "Write successfully." }, Ui.Run(() => Get<Button>(window, "button_WriteAccount").PerformClick()));
                 Assert.Equal("abc100", MainFrm.Curr_Network.sAccount);
                 Assert.Equal("abc100", Get<TextBox>(window, "textBox_sAccount").Text);
+                SNetwork stepped = MainFrm.Curr_Network;
+                window.Close();
+                window = Open(main);
+                Assert.Equal(new[] { "GWSD", "China", "http://u/" }, Shown(window));
+                Assert.Equal(stepped, MainFrm.Curr_Network);
+                Get<ComboBox>(window, "comboBox_NetWork").SelectedIndex = 0;
                 Assert.Equal(new[] { "Read successfully." }, Ui.Run(() => Get<Button>(window, "button_ReadAccount").PerformClick()));
                 Assert.Equal("abc099", Get<TextBox>(window, "textBox_sAccount").Text);
+                Assert.Equal(new[] { "GWSD", "China", "http://u/" }, Shown(window));
                 Assert.Equal(written, MainFrm.Curr_Network);
             }
         }
@@ -190,22 +202,24 @@ namespace Tests
         [Fact]
         public void TheLanguageRecaptionsTheWindowAndKeepsEverySelection()
         {
-            using (MainFrm main = Start(new SNetwork { sPttBackTime = 2, sOperator = 1 }))
+            using (MainFrm main = Start(new SNetwork { sPttBackTime = 2, sOperator = 1, sPlatForm = 3 }))
             {
                 Open(main).Close();
                 WfmNetWork window = Open(main);
-                Get<ComboBox>(window, "comboBox_s1Local").SelectedIndex = 5;
+                Get<ComboBox>(window, "comboBox_s1Local").SelectedIndex = 1;
                 SNetwork network = MainFrm.Curr_Network;
                 Menu(main, "中文").PerformClick();
                 Assert.Equal("读账号", Get<Button>(window, "button_ReadAccount").Text);
-                Assert.Equal("爱尔兰", Get<ComboBox>(window, "comboBox_s1Local").Text);
+                Assert.Equal(new[] { "中国", "全球" }, Get<ComboBox>(window, "comboBox_s1Local").Items.Cast<object>().Select(i => i.ToString()));
+                Assert.Equal("全球", Get<ComboBox>(window, "comboBox_s1Local").Text);
                 Assert.Equal("10秒", Get<ComboBox>(window, "comboBox_ExitTime").Text);
                 Assert.Equal("中国移动", Get<ComboBox>(window, "comboBox_Operation").Text);
                 Assert.Equal("读取成功。", Glob.GetString("UI_ReadSucc"));
+                Assert.Equal(1, MainFrm.Curr_Network.sCountry);
                 Assert.Equal(network, MainFrm.Curr_Network);
                 Menu(main, "English").PerformClick();
                 Assert.Equal("Read account", Get<Button>(window, "button_ReadAccount").Text);
-                Assert.Equal("Ireland", Get<ComboBox>(window, "comboBox_s1Local").Text);
+                Assert.Equal("Global", Get<ComboBox>(window, "comboBox_s1Local").Text);
                 Assert.Equal(network, MainFrm.Curr_Network);
             }
         }

@@ -104,6 +104,9 @@ namespace ZENTANIX
             ////语言
             ChangLanguage.SetLang(e.Element.ToString(), this, typeof(WfmNetWork));
 
+            // The region list of the network type shown, as NW_TextChanged chooses it, so the
+            // region stays selected.
+            string localList = (comboBox_NetWork.SelectedIndex == 0) ? "Contry" : (comboBox_NetWork.SelectedIndex == 3) ? "Contry_GWSD" : "Contry_BLD_SL";
             //initialization 此obj能够使用中动态语言
             Glob.UpdateCombobox(
                 new ComboBox[]{
@@ -111,7 +114,7 @@ namespace ZENTANIX
                     comboBox_TimeTurn, comboBox_Operation,comboBox_NetSelect              
             },
                 new string[]{
-                    "Contry",       "ExitTime",     "NetworkPat",   "TTSVolume",   "ToneQuality",
+                    localList,      "ExitTime",     "NetworkPat",   "TTSVolume",   "ToneQuality",
                     "TimeTurn",     "Operation", "NetSelect"           
             });
         }
@@ -174,12 +177,13 @@ namespace ZENTANIX
             textBox_s1Apn.Text = network.sApnAccount;
             textBox_s1ApnUserName.Text = network.sApnUserName;
             textBox_s1ApnPsw.Text = network.sApnPassword;
-            textBox_s1UrlSet.Text = network.sUrlSet;
+            // Type, region, server: selecting either of the first two resets the next.
+            Glob.Comb.SetSelectedItem(comboBox_NetWork, ComboxUtil.ComboFieldType.Value, network.sPlatForm.ToString());
             Glob.Comb.SetSelectedItem(comboBox_s1Local, ComboxUtil.ComboFieldType.Value, network.sCountry.ToString());
+            textBox_s1UrlSet.Text = network.sUrlSet;
             checkBox_s1Enable.Checked = (network.sApnUrlEnable == 1) ? true : false;
 
             Glob.Comb.SetSelectedItem(comboBox_ExitTime, ComboxUtil.ComboFieldType.Value, network.sPttBackTime.ToString());
-            Glob.Comb.SetSelectedItem(comboBox_NetWork, ComboxUtil.ComboFieldType.Value, network.sPlatForm.ToString());
             Glob.Comb.SetSelectedItem(comboBox_TTSVolume, ComboxUtil.ComboFieldType.Value, network.sTtsVolume.ToString());
             Glob.Comb.SetSelectedItem(comboBox_ToneQuality, ComboxUtil.ComboFieldType.Value, network.sSoundQuality.ToString());
             Glob.Comb.SetSelectedItem(comboBox_TimeTurn, ComboxUtil.ComboFieldType.Value, network.sTimeAdjustment.ToString());
@@ -433,12 +437,13 @@ namespace ZENTANIX
                 textBox_s1Apn.Text = network.sApnAccount;
                 textBox_s1ApnUserName.Text = network.sApnUserName;
                 textBox_s1ApnPsw.Text = network.sApnPassword;
-                textBox_s1UrlSet.Text = network.sUrlSet;
+                // Type, region, server: selecting either of the first two resets the next.
+                Glob.Comb.SetSelectedItem(comboBox_NetWork, ComboxUtil.ComboFieldType.Value, network.sPlatForm.ToString());
                 Glob.Comb.SetSelectedItem(comboBox_s1Local, ComboxUtil.ComboFieldType.Value, network.sCountry.ToString());
+                textBox_s1UrlSet.Text = network.sUrlSet;
                 checkBox_s1Enable.Checked = (network.sApnUrlEnable == 1) ? true : false;
 
                 Glob.Comb.SetSelectedItem(comboBox_ExitTime, ComboxUtil.ComboFieldType.Value, network.sPttBackTime.ToString());
-                Glob.Comb.SetSelectedItem(comboBox_NetWork, ComboxUtil.ComboFieldType.Value, network.sPlatForm.ToString());
                 Glob.Comb.SetSelectedItem(comboBox_TTSVolume, ComboxUtil.ComboFieldType.Value, network.sTtsVolume.ToString());
                 Glob.Comb.SetSelectedItem(comboBox_ToneQuality, ComboxUtil.ComboFieldType.Value, network.sSoundQuality.ToString());
                 Glob.Comb.SetSelectedItem(comboBox_TimeTurn, ComboxUtil.ComboFieldType.Value, network.sTimeAdjustment.ToString());
