@@ -176,7 +176,7 @@ namespace Tests
             {
                 WfmNetWork window = Open(main);
                 TextBox account = Get<TextBox>(window, "textBox_sAccount");
-                foreach (string[] step in new[] { new[] { "abc", "abc" }, new[] { "12345", "12346" }, new[] { "7", "7" }, new[] { "ab009", "ab10" } })
+                foreach (string[] step in new[] { new[] { "abc", "abc" }, new[] { "12345", "12346" }, new[] { "7", "7" }, new[] { "ab009", "ab10" }, new[] { "12账", "12账" } })
                 {
                     account.Text = step[0];
                     Ui.Run(() => Get<Button>(window, "button_WriteAccount").PerformClick());

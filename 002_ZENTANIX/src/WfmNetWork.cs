@@ -363,7 +363,7 @@ namespace ZENTANIX
                 // A one-character account is never stepped.
                 for (int strIndex = str.Length - 1; strIndex > 0; strIndex--)
                 {
-                    byte temp = Convert.ToByte(str[strIndex]);
+                    char temp = str[strIndex];
                     // Character codes 48 to 57 are the ASCII digits '0' to '9'. The first
                     // non-digit, scanning from the end, ends the numeric run.
                     if (temp < 48 || temp > 57)
