@@ -43,7 +43,7 @@ namespace Tests
         }
 
         /// <summary>
-        /// Saves a firmware path as Browse does; the start's port scan runs only when there is one.
+        /// Saves a firmware path as Browse does, for a start that loads it.
         /// </summary>
         private static void SaveFirmware(byte[] image)
         {
@@ -86,7 +86,6 @@ namespace Tests
         [Fact]
         public void SearchListsTheRadioPortAndTheChoiceComesBack()
         {
-            SaveFirmware(new byte[1]);
             new ZENTANIX.Pol.WebManagement().SaveCOM("");
             using (UpgradeSimplefrm form = Start())
             {
@@ -122,7 +121,10 @@ namespace Tests
             SaveFirmware(image);
             using (UpgradeSimplefrm form = StartOnRadio())
             {
+                bool activateEnabled = false;
+                CPS.CPSProgressChanged += delegate { activateEnabled |= Ui.Get<Button>(form, "btnActivate").Enabled; };
                 Assert.Equal(new[] { "Write flash successfully." }, Click(form, "btnWrite"));
+                Assert.False(activateEnabled);
                 Assert.Equal(100, Ui.Get<ProgressBar>(form, "pgBar").Value);
                 Assert.Equal("1", Text(form, "lblWriteSucc"));
             }
@@ -173,6 +175,29 @@ namespace Tests
                 {
                     m_radio.Start();
                 }
+            }
+        }
+
+        [Fact]
+        public void AWriteThatThrowsIsShownAndCounted()
+        {
+            SaveFirmware(new byte[100]);
+            string ids = Path.Combine(Dir, "read_id.txt");
+            File.Delete(ids);
+            Directory.CreateDirectory(ids);
+            try
+            {
+                UpgradeSimplefrm form = null;
+                Ui.Run(() => form = StartOnRadio());
+                using (form)
+                {
+                    Assert.Single(Click(form, "btnWrite"));
+                    Assert.Equal("1", Text(form, "lblWriteFail"));
+                }
+            }
+            finally
+            {
+                Directory.Delete(ids);
             }
         }
     }

@@ -179,7 +179,6 @@ namespace BmpDataReadTest {
                             if (!ReadID()) return;
                             // Waits 600 ms between reading the ID and switching the chip mode.
                             System.Threading.Thread.Sleep(600);
-                            // If this step fails, no counter changes and no message is shown.
                             ZENTANIX.Pol.ExecResult result = ZENTANIX.Pol.CpsCore.CPS.StepIntoChipMode((ZENTANIX.Pol.RW.ChipMode)49);
                             if (result.Result) {
                                 // Sends the file name and byte length as a header before the flash
@@ -198,9 +197,14 @@ namespace BmpDataReadTest {
                                     writeFail++;
                                     PrintMsg(result.Message, true);
                                 }
+                            } else {
+                                writeFail++;
+                                PrintMsg(result.Message, true);
                             }
                         } catch (System.Exception ex) {
                             Log.Warn(ex);
+                            writeFail++;
+                            PrintMsg(ex.Message, true);
                         } finally {
                             SetOperateButtonStatus(true);
                             lblWriteFail.Text = writeFail.ToString();
@@ -292,7 +296,7 @@ namespace BmpDataReadTest {
             return true;
         }
         private void SetOperateButtonStatus(bool isAvaliable) {
-            btnWrite.Enabled = btnReadID.Enabled = isAvaliable;
+            btnWrite.Enabled = btnReadID.Enabled = btnActivate.Enabled = isAvaliable;
             // While true, WndProc refuses window moves.
             isUpdating = !isAvaliable;
         }
@@ -348,8 +352,8 @@ namespace BmpDataReadTest {
                     PrintMsg("No activation code found for ID '" + txtID.Text + "', please assure select correct key file.", true);
                     return;
                 }
-                // The ID is parsed as hexadecimal. A non-hex ID throws, and the catch below only
-                // logs it.
+                // The ID is parsed as hexadecimal. A non-hex ID throws, and the catch below counts
+                // and shows it.
                 uint chipId = System.Convert.ToUInt32(txtID.Text, 16);
                 bool opened = ZENTANIX.Pol.CpsCore.CPS.OpenPort();
                 if (!opened) {
@@ -368,6 +372,8 @@ namespace BmpDataReadTest {
                 }
             } catch (System.Exception ex) {
                 Log.Warn(ex);
+                activateFail++;
+                PrintMsg(ex.Message, true);
             } finally {
                 lblActivateFail.Text = activateFail.ToString();
                 lblActivateSucc.Text = activateSucc.ToString();
@@ -747,9 +753,9 @@ namespace BmpDataReadTest {
             for (int index = 0; index < cmbBaudrate.Items.Count; index++) {
                 if (cmbBaudrate.Items[index].ToString() == savedBaudRate) cmbBaudrate.SelectedIndex = index;
             }
+            CheckPorts();
             if (System.IO.File.Exists(fileName)) {
                 string appFile = IniHelper.GetIniKeyValue(sectionFile, keyFilepath);
-                // Returning here also skips the port scan at the end.
                 if (string.IsNullOrEmpty(appFile)) return;
                 if (!System.IO.File.Exists(appFile)) return;
                 txtAppFile.Text = appFile;
@@ -760,7 +766,6 @@ namespace BmpDataReadTest {
                     Log.Debug("file size:" + buffer.Length);
                 }
             }
-            CheckPorts();
         }
         /// <summary>
         /// One logger per class, named after the declaring type.
