@@ -179,7 +179,7 @@ namespace BmpDataReadTest {
                             if (!ReadID()) return;
                             // Waits 600 ms between reading the ID and switching the chip mode.
                             System.Threading.Thread.Sleep(600);
-                            ZENTANIX.Pol.ExecResult result = ZENTANIX.Pol.CpsCore.CPS.StepIntoChipMode((ZENTANIX.Pol.RW.ChipMode)49);
+                            ZENTANIX.Pol.ExecResult result = ZENTANIX.Pol.CpsCore.CPS.StepIntoChipMode(ZENTANIX.Pol.RW.ChipMode.Download);
                             if (result.Result) {
                                 // Sends the file name and byte length as a header before the flash
                                 // data.
