@@ -112,8 +112,7 @@ namespace BmpDataReadTest {
             Shown += new System.EventHandler(UpgradeSimplefrm_Shown);
         }
         private void cmbComm_SelectedIndexChanged(object sender, System.EventArgs e) {
-            string port = cmbComm.Text;
-            mnt.SaveCOM(port);
+            mnt.SaveCOM(cmbComm.Text);
         }
         private void CPS_CPSProgressChanged(object sender, ZENTANIX.Pol.CPSProgressEventArgs e) {
             m_UpdateStep = e.Progress;
@@ -168,8 +167,7 @@ namespace BmpDataReadTest {
                         PrintMsg("The firmware file you selected is not existed in disk.", false);
                         return;
                     }
-                    bool opened = ZENTANIX.Pol.CpsCore.CPS.OpenPort();
-                    if (!opened) {
+                    if (!ZENTANIX.Pol.CpsCore.CPS.OpenPort()) {
                         System.Windows.Forms.MessageBox.Show("Open COM port failed.");
                     } else {
                         SetOperateButtonStatus(false);
@@ -239,18 +237,16 @@ namespace BmpDataReadTest {
                     management.SaveCOM(cmbComm.Text);
                 }
             } else {
-                string port = cmbComm.Text;
-                management.SaveCOM(port);
+                management.SaveCOM(cmbComm.Text);
             }
         }
         private void btnReadID_Click(object sender, System.EventArgs e) {
             ReadID();
         }
         private bool ReadID() {
-            string id = default(string);
+            string id = null;
             try {
-                bool opened = ZENTANIX.Pol.CpsCore.CPS.OpenPort();
-                if (!opened) {
+                if (!ZENTANIX.Pol.CpsCore.CPS.OpenPort()) {
                     PrintMsg("Open COM port failed.", true);
                     return false;
                 }
@@ -355,8 +351,7 @@ namespace BmpDataReadTest {
                 // The ID is parsed as hexadecimal. A non-hex ID throws, and the catch below counts
                 // and shows it.
                 uint chipId = System.Convert.ToUInt32(txtID.Text, 16);
-                bool opened = ZENTANIX.Pol.CpsCore.CPS.OpenPort();
-                if (!opened) {
+                if (!ZENTANIX.Pol.CpsCore.CPS.OpenPort()) {
                     activateFail++;
                     PrintMsg("Open COM port failed.", true);
                     return;
